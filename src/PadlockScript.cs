@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections;
+using zaltevik;
+
+public class PadlockScript : MonoBehaviour {
+	void Start () {
+		padlockState = PADLOCK_STATE.CLOSE;
+	}
+	
+	void Update () {
+	}
+	
+	public void launchDestroyPadlock() {
+		StartCoroutine(destroyPadlock());
+	}
+	
+	IEnumerator destroyPadlock() {
+		Interpolator interpo = new LinearInterpolator(1.5f, transform.gameObject.renderer.material.color.a, 0f);
+		
+		while(! interpo.isFinished()) {
+			setChildrenSpriteOpacity(interpo.getValueAsFloat());
+			
+			yield return 0;
+		}
+		
+		Destroy(gameObject, 2f);
+	}
+	
+	private void setChildrenSpriteOpacity(float _opacity) {
+		Color color = transform.gameObject.renderer.material.color;
+		
+		color.a = _opacity;
+		transform.gameObject.transform.renderer.material.color = color;
+	}
+	
+	public static PADLOCK_STATE padlockState;
+	
+	public enum PADLOCK_STATE {OPEN, CLOSE};
+}
