@@ -1,5 +1,4 @@
 using zaltevik;
-using LitJson;
 using System;
 using UnityEngine;
 

@@ -6,17 +6,17 @@ public class LinearInterpolator : Interpolator
 {
 	public LinearInterpolator() {}
 	
-	public LinearInterpolator(float _speed, float _start, float _end, OnFinished _cb) : base (_speed, _cb)
+	public LinearInterpolator(float _speed, float _start, float _end, OnFinished _cb = null) : base (_speed, _cb)
 	{
 		defineFloatInterpolator(_start, _end);
 	}
 	
-	public LinearInterpolator(float _speed, Vector2 _start, Vector2 _end, OnFinished _cb) : base (_speed, _cb)
+	public LinearInterpolator(float _speed, Vector2 _start, Vector2 _end, OnFinished _cb = null) : base (_speed, _cb)
 	{
 		defineVector2Interpolator(_start, _end);
 	}
 		
-	public LinearInterpolator(float _speed, Vector3 _start, Vector3 _end, OnFinished _cb) : base (_speed, _cb)
+	public LinearInterpolator(float _speed, Vector3 _start, Vector3 _end, OnFinished _cb = null) : base (_speed, _cb)
 	{
 		defineVector3Interpolator(_start, _end);
 	}

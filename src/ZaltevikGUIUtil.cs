@@ -1,0 +1,4 @@
+public class ZaltevikGUIUtil
+{
+	public static bool debug = false;
+}

@@ -1,0 +1,4 @@
+public class ZaltevikPauseManager
+{
+	public static bool isPaused = false;
+}
