@@ -43,6 +43,6 @@ namespace zaltevik
 		public void showMoreGames() { Console.WriteLine("more games: no store on this machine"); }
 		public void buyNoMoreAds() { Console.WriteLine("store: no more ads not paid"); }
 		public bool isNoMoreAdsPurchased() { return mNoMoreAdsPaid; }
-		public void markNoMoreAdsPaid() { mNoMoreAdsPaid = true; }
+		public void markNoMoreAdsPaid(bool _paid) { mNoMoreAdsPaid = _paid; }
 	}
 }

@@ -115,10 +115,10 @@ public class GameTests
 		tap(B + "pause");
 		tap("no_more_ads_button");
 		Assert.True(shown("no_more_ads_button"));
-		ZaltevikWrapper.getInstance().markNoMoreAdsPaid();
+		ZaltevikWrapper.getInstance().markNoMoreAdsPaid(true);
 		frames(1);
 		Assert.False(shown("no_more_ads_button"));
-		typeof(ZaltevikWrapper).GetField("mNoMoreAdsPaid", (System.Reflection.BindingFlags)36).SetValue(ZaltevikWrapper.getInstance(), false);
+		ZaltevikWrapper.getInstance().markNoMoreAdsPaid(false);
 		tap("popups/main_menu");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);

@@ -25,15 +25,12 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
+		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public void Normalize() { this = normalized; }
 		public static Vector3 Scale(Vector3 _a, Vector3 _b) { return new Vector3(_a.x * _b.x, _a.y * _b.y, _a.z * _b.z); }
 		public static float Dot(Vector3 _a, Vector3 _b) { return _a.x * _b.x + _a.y * _b.y + _a.z * _b.z; }
 		public static Vector3 Cross(Vector3 _a, Vector3 _b) { return new Vector3(_a.y * _b.z - _a.z * _b.y, _a.z * _b.x - _a.x * _b.z, _a.x * _b.y - _a.y * _b.x); }
-		public static float Distance(Vector3 _a, Vector3 _b) { return (_a - _b).magnitude; }
-		public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t) { return _a + (_b - _a) * Mathf.Clamp01(_t); }
 		public static Vector3 operator +(Vector3 _a, Vector3 _b) { return new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z); }
 		public static Vector3 operator -(Vector3 _a, Vector3 _b) { return new Vector3(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z); }
 		public static Vector3 operator -(Vector3 _a) { return new Vector3(-_a.x, -_a.y, -_a.z); }
@@ -125,11 +122,9 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
-		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color blue { get { return new Color(0, 0, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
 		public static Color magenta { get { return new Color(1, 0, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 	}
 
 	public struct Rect
@@ -149,26 +144,19 @@ namespace UnityEngine
 		public static float Cos(float _f) { return (float)Math.Cos(_f); }
 		public static float Exp(float _f) { return (float)Math.Exp(_f); }
 		public static float Pow(float _f, float _p) { return (float)Math.Pow(_f, _p); }
-		public static float Sqrt(float _f) { return (float)Math.Sqrt(_f); }
-		public static float Abs(float _f) { return Math.Abs(_f); }
-		public static float Min(float _a, float _b) { return Math.Min(_a, _b); }
-		public static float Max(float _a, float _b) { return Math.Max(_a, _b); }
 		public static float Clamp(float _f, float _min, float _max) { return Math.Max(_min, Math.Min(_max, _f)); }
 		public static float Clamp01(float _f) { return Clamp(_f, 0, 1); }
 		public static float Lerp(float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01(_t); }
-		public static int RoundToInt(float _f) { return (int)Math.Round(_f); }
 	}
 
 	public static class Random
 	{
 		private static System.Random sRandom = new System.Random();
 		public static float value { get { return (float)sRandom.NextDouble(); } }
-		public static float Range(float _min, float _max) { return _min + value * (_max - _min); }
-		public static int Range(int _min, int _max) { return sRandom.Next(_min, _max); }
 	}
 
-	public enum KeyCode { None, LeftArrow, RightArrow, UpArrow, DownArrow, Space, Escape }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { LeftArrow, RightArrow }
+	public enum TextAnchor { MiddleLeft, MiddleCenter, MiddleRight }
+	public enum ScaleMode { StretchToFill }
+	public enum TouchPhase { Began, Ended, Canceled }
 }

@@ -25,16 +25,9 @@ namespace UnityEngine
 				EngineHost.sPendingDestroys.Add(new KeyValuePair<Object, float>(_obj, Time.time + _delay));
 		}
 
-		public static void DontDestroyOnLoad(Object _obj) {}
-
-		public static Object Instantiate(Object _original)
-		{
-			return (_original as GameObject ?? ((Component)_original).gameObject).cloneTree(null);
-		}
-
 		public static Object Instantiate(Object _original, Vector3 _position, Quaternion _rotation)
 		{
-			GameObject copy = (GameObject)Instantiate(_original);
+			GameObject copy = (_original as GameObject ?? ((Component)_original).gameObject).cloneTree(null);
 			copy.transform.position = _position;
 			copy.transform.rotation = _rotation;
 			return copy;
@@ -56,7 +49,6 @@ namespace UnityEngine
 		internal List<Component> mComponents = new List<Component>();
 		public Transform transform;
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string _name)
 		{
 			name = _name;
@@ -149,8 +141,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopAllCoroutines() { mCoroutines.Clear(); }
-
 		internal override Component copyTo(GameObject _target)
 		{
 			MonoBehaviour c = (MonoBehaviour)base.copyTo(_target);
@@ -200,13 +190,11 @@ namespace UnityEngine
 			set { localRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
 		public void Rotate(Vector3 _euler) { localRotation = localRotation * Quaternion.Euler(_euler); }
 		public void Translate(Vector3 _v) { position = position + rotation * _v; }
 		public int GetChildCount() { return mChildren.Count; }
-		public int childCount { get { return mChildren.Count; } }
 		public Transform GetChild(int _i) { return mChildren[_i]; }
 	}
 }
