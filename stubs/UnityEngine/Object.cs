@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type _type)
 		{
-			return EngineHost.objects.SelectMany(o => o.mComponents).FirstOrDefault(c => _type.IsInstanceOfType(c) && c);
+			return EngineHost.objects.Select(o => o.GetComponent(_type)).FirstOrDefault(c => c);
 		}
 
 		public override bool Equals(object _o) { return ReferenceEquals(this, _o); }
