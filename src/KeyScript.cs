@@ -13,8 +13,10 @@ public class KeyScript : MonoBehaviour {
 	}
 	
 	private void initKeyScript() {
-		if (! shouldInitKeyScript)
+		if (! shouldInitKeyScript) {
+			shouldInitKeyScript = true;
 			return;
+		}
 		
 		shouldInitKeyScript = false;
 

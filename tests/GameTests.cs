@@ -157,6 +157,8 @@ public class GameTests
 		tap(B + "popup_replay");
 		Assert.Equal(GM.GAME_MODE.RUNNING, GM.gameMode);
 		Assert.True(find("Key"));
+		frames(1);
+		Assert.True(find("Key(Clone)"));
 	}
 
 	[Fact]

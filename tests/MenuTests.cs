@@ -94,6 +94,9 @@ public class MenuTests
 		string[] s = shown();
 		Assert.Contains("WORLD 1", s);
 		Assert.Contains("4/60", s);
+		GUIStyle stars = EngineHost.drawList.Last(d => d.text == "4/60").style;
+		Assert.Equal((TextAnchor.MiddleCenter, new Color(0, 0.3f, 0.3f, 1)), (stars.alignment, stars.normal.textColor));
+		Assert.True(EngineHost.drawList.Last(d => d.text == "").style.fontSize < stars.fontSize);
 		Assert.Equal(new[] { L + "Level_1", L + "Level_2", L + "Level_3" }, s.Where(t => t.StartsWith(L + "Level_")).ToArray());
 		Assert.Equal(17, s.Count(t => t == L + "level_locked"));
 		Assert.Equal(3 + 1 + 1, s.Count(t => t == "cadeau"));

@@ -170,7 +170,11 @@ public class ZaltevikGUILabel : ZaltevikGUIWidget
 
 	protected override void drawIn(Rect _rect)
 	{
-		GUI.Label(_rect, mText);
+		GUIStyle style = new GUIStyle();
+		style.alignment = mAnchor;
+		style.fontSize = Screen.height * (3 + (int)mSize) / 100;
+		style.normal.textColor = mColor;
+		GUI.Label(_rect, mText, style);
 	}
 }
 }
