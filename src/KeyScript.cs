@@ -11,12 +11,14 @@ public class KeyScript : MonoBehaviour {
 
 		initKeyScript();
 	}
+
+	void OnDestroy() {
+		shouldInitKeyScript = true;
+	}
 	
 	private void initKeyScript() {
-		if (! shouldInitKeyScript) {
-			shouldInitKeyScript = true;
+		if (! shouldInitKeyScript)
 			return;
-		}
 		
 		shouldInitKeyScript = false;
 

@@ -12,6 +12,10 @@ public class PlayerAniamtionScript : MonoBehaviour {
 		initSantaScript();
 	}
 
+	void OnDestroy() {
+		shouldInitSanta = true;
+	}
+
 	private static bool shouldInitSanta = true;
 	private void initSantaScript() {
 		if (! shouldInitSanta)

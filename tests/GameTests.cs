@@ -158,7 +158,7 @@ public class GameTests
 		Assert.Equal(GM.GAME_MODE.RUNNING, GM.gameMode);
 		Assert.True(find("Key"));
 		frames(1);
-		Assert.True(find("Key(Clone)"));
+		Assert.True(find("Key(Clone)") && find("Player(Clone)"));
 	}
 
 	[Fact]
