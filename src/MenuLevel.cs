@@ -66,8 +66,8 @@ public class MenuLevel : ZaltevikMenuLevel
 		mPanel = new zaltevik.ZaltevikGUIPanel(false, new Vector2(0.05f, 0.0f), new Vector2(0.9f, 1f), false);
 		
 		// Create the page list
-		levelStars = new zaltevik.ZaltevikGUISprite[20][];
-		panelFils =  new zaltevik.ZaltevikGUIPanel[20];
+		levelStars = new zaltevik.ZaltevikGUISprite[ZaltevikGameManager.NB_LEVEL_PER_WORLD][];
+		panelFils =  new zaltevik.ZaltevikGUIPanel[ZaltevikGameManager.NB_LEVEL_PER_WORLD];
 		
 		float size = 0.2f;
 		float size2 = 0.2f;
