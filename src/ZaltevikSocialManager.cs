@@ -148,9 +148,7 @@ public class ZaltevikSocialManager : MonoBehaviour
 	/// <returns>The link with information about tracking</returns>
 	public string getLinkToShare()
 	{
-		string url = ZaltevikConstants.URL_LINK_STORE;
-		url = url+"a";
-		return url;
+		return ZaltevikConstants.URL_LINK_STORE+"a";
 	}
 	
 	/// <summary>
@@ -161,8 +159,7 @@ public class ZaltevikSocialManager : MonoBehaviour
 	/// </returns>
 	private string getLostMessage()
 	{
-		string msg = ZaltevikConstants.MESSAGE_LOST+" playing Santa Roll";
-		return msg;
+		return ZaltevikConstants.MESSAGE_LOST+" playing Santa Roll";
 	}
 	
 	/// <summary>
@@ -173,8 +170,7 @@ public class ZaltevikSocialManager : MonoBehaviour
 	/// </returns>
 	private string getWinMessage()
 	{
-		string msg = ZaltevikConstants.MESSAGE_WIN+" playing Santa Roll";
-		return msg;
+		return ZaltevikConstants.MESSAGE_WIN+" playing Santa Roll";
 	}
 	
 	/// <summary>
@@ -183,8 +179,6 @@ public class ZaltevikSocialManager : MonoBehaviour
 	/// <returns>The share message</returns>
 	public string getShareMessage()
 	{
-		string storeStr = " on the Android Market!";
-		string msg = "You should try Santa Roll"+storeStr;
-		return msg;
+		return "You should try Santa Roll on the Android Market!";
 	}
 }
