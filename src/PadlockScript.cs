@@ -15,7 +15,7 @@ public class PadlockScript : MonoBehaviour {
 	}
 	
 	IEnumerator destroyPadlock() {
-		Interpolator interpo = new LinearInterpolator(1.5f, transform.gameObject.renderer.material.color.a, 0f);
+		Interpolator interpo = new LinearInterpolator(1.5f, renderer.material.color.a, 0f);
 		
 		while(! interpo.isFinished()) {
 			setChildrenSpriteOpacity(interpo.getValueAsFloat());
@@ -27,10 +27,10 @@ public class PadlockScript : MonoBehaviour {
 	}
 	
 	private void setChildrenSpriteOpacity(float _opacity) {
-		Color color = transform.gameObject.renderer.material.color;
+		Color color = renderer.material.color;
 		
 		color.a = _opacity;
-		transform.gameObject.transform.renderer.material.color = color;
+		renderer.material.color = color;
 	}
 	
 	public static PADLOCK_STATE padlockState;
